@@ -15,7 +15,7 @@ public class GameController : MonoBehaviour
 		public int SelectedHairIndex;
 		public int SelectedNecklaceIndex;
 		public CaptureAndSave snapShot;
-		int clicksCounter = 1;
+		int clicksCounter = 0;
 
 		void Awake ()
 		{
