@@ -24,6 +24,7 @@ public class DressingGridManager : MonoBehaviour
 				progressTrackerList = new List<string> ();
 				showpopupsOfMainGrid ();
 
+				setSelectedSpritesOfMakeup ();
 				setDefaultSubGrid ();
 		}
 
