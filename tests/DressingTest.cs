@@ -5,12 +5,14 @@ using Xunit;
 
 public class DressingTest : GameTest
 {
+	readonly string start;
+
 	public DressingTest ()
 	{
 		Play (MakeupTest.ToMakeup);
 		Play ("tap HairButton", "wait 1", "tap SubGridButton 2", "tap NecklaceButton", "wait 1", "tap SubGridButton 3", "wait 2.5");
 		Play (MakeupTest.Categories ("Earrings", "Eyebrow", "EyedownShadow", "CheekBlusher", "Eyelash", "Lens"));
-		Play ("wait 3.5", "tap Next", "wait 2");
+		start = Play ("wait 3.5", "tap Next", "wait 2");
 	}
 
 	/// <summary>Every dressing category, each with a pick, then the next-scene button.</summary>
@@ -24,6 +26,7 @@ public class DressingTest : GameTest
 	public void TheCharacterStartsWithTheMakeupsHairAndNecklace ()
 	{
 		Assert.Null (Engine.Find ("MakeupScene", 1));
+		Assert.Contains ("MusicSource plays DressingBgMusic", start);
 		Assert.Equal ("2", Find<Image> ("Hair").sprite.name);
 		Assert.Equal ("3", Find<Image> ("Necklace").sprite.name);
 		Assert.Null (Engine.Find ("Bag", 1));

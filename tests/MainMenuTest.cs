@@ -34,12 +34,16 @@ public class MainMenuTest : GameTest
 	}
 
 	[Fact]
-	public void TitleTapPlaysTheButtonSoundAndBouncesTheLogo ()
+	public void TitleTapsPlayTheButtonSoundAndBounceTheLogo ()
 	{
 		Assert.Contains ("SoundSource plays ButtonSound", Play ("tap Logo", "wait 0.3"));
 		Assert.True (Find<Transform> ("Logo").localScale.x > 1.05f);
 		Play ("wait 1.2");
 		Assert.Equal (1, Find<Transform> ("Logo").localScale.x, 2);
+
+		Play ("tap Play", "wait 2");
+		Assert.Contains ("SoundSource plays ButtonSound", Play ("tap Title", "wait 0.3"));
+		Assert.True (Find<Transform> ("Title").localScale.x > 1.05f);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.iOS;
 
 public class NotificationsController : MonoBehaviour
 {
@@ -45,6 +46,9 @@ public class NotificationsController : MonoBehaviour
 
     void RemoveLocalNotifications ()
     {
+        NotificationServices.CancelAllLocalNotifications ();
+        for (int id = 1; id <= 6; id++)
+            NotificationScheduled (id, false);
     }
 
     void NotificationScheduled (int id, bool val)
@@ -59,5 +63,10 @@ public class NotificationsController : MonoBehaviour
 
     void AddNotification (int time, string message, int id)
     {
+        LocalNotification notification = new LocalNotification ();
+        notification.fireDate = System.DateTime.Now.AddSeconds (time);
+        notification.alertBody = message;
+        NotificationServices.ScheduleLocalNotification (notification);
+        NotificationScheduled (id, true);
     }
 }
