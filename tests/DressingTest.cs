@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -18,7 +17,7 @@ public class DressingTest : GameTest
 	/// <summary>Every dressing category, each with a pick, then the next-scene button.</summary>
 	string Finish ()
 	{
-		Play (new [] { "Bag", "Crown", "Shoes", "Necklace", "Mask", "Hair" }.SelectMany (n => new [] { "tap " + n + "Button", "wait 1", "tap SubGridButton 1" }).ToArray ());
+		Play (MakeupTest.Categories ("Bag", "Crown", "Shoes", "Necklace", "Mask", "Hair"));
 		return Play ("wait 3.5", "tap Next", "wait 4");
 	}
 

@@ -15,7 +15,7 @@ public class MakeupTest : GameTest
 		"tap Scrubber", "wait 5", "drag Face 160", "tap Shower", "wait 5.5", "tap Towel", "wait 5.5",
 		"tap Cucumber", "wait 6", "tap Lotion", "wait 7", "tap Steamer", "wait 3.5", "tap Next", "wait 2" };
 
-	/// <summary>Taps these makeup categories (besides the Lipstick that is picked at the start), each with a pick.</summary>
+	/// <summary>Taps these grid categories, each with a pick.</summary>
 	public static string [] Categories (params string [] names)
 	{
 		return names.SelectMany (n => new [] { "tap " + n + "Button", "wait 1", "tap SubGridButton 1" }).ToArray ();
