@@ -116,7 +116,7 @@ public class DressingScene : MonoBehaviour
 
 		public void OnDressingCompleted ()
 		{
-				Transform nextSceneButton = GetComponent<MakeupScene> ().nextSceneButton;
+				Transform nextSceneButton = GetComponent<DressingScene> ().nextSceneButton;
 				nextSceneButton.gameObject.SetActive (true);
 				
 				//pulsing effect on next scene button
