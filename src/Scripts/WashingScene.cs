@@ -196,47 +196,47 @@ public class WashingScene : MonoBehaviour
 	{
 		Vector3 cleaningItemStartingPos = cleaningItems[currentCleaningItemIndex].transform.position;		
 
-		float _t = 0;
+		float delay = 0;
 
 		Vector3 posToMove = soapSpots[0].position;posToMove.y += 2.5f;posToMove.x -= 1.5f;
 		cleaningItems[currentCleaningItemIndex].transform.DOMove(posToMove, 1.0f).SetEase(Ease.OutQuad);
 		cleaningItems[currentCleaningItemIndex].transform.DORotate(new Vector3(0, 0, 300), 1.0f).SetEase(Ease.OutQuad);
-		_t++;
+		delay++;
 
 		Vector3 startingPos = soapSpots[0].position; Vector3 topPos = startingPos; topPos.y += 2.5f;soapSpots[0].position = topPos;
-		soapSpots[0].DOMove(startingPos, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad).OnStart(() =>
+		soapSpots[0].DOMove(startingPos, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad).OnStart(() =>
 		{
 			soapSpots[0].gameObject.SetActive(true);
 			SoundController.SharedController().PlayFX(SoundController.SharedController().DrippingDropSound);
 		});
-		_t++;
+		delay++;
 
 		posToMove = soapSpots[2].position;posToMove.y += 2.5f;posToMove.x -= 1.5f;
-		cleaningItems[currentCleaningItemIndex].transform.DOMove(posToMove, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad);
-		_t++;
+		cleaningItems[currentCleaningItemIndex].transform.DOMove(posToMove, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad);
+		delay++;
 
 		startingPos = soapSpots[2].position; topPos = startingPos; topPos.y += 2.5f;soapSpots[2].position = topPos;
-		soapSpots[2].DOMove(startingPos, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad).OnStart(() =>
+		soapSpots[2].DOMove(startingPos, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad).OnStart(() =>
 		{
 			soapSpots[2].gameObject.SetActive(true);
 			SoundController.SharedController().PlayFX(SoundController.SharedController().DrippingDropSound);
 		});
-		_t++;
+		delay++;
 
 		posToMove = soapSpots[1].position;posToMove.y += 2.5f;posToMove.x -= 1.5f;
-		cleaningItems[currentCleaningItemIndex].transform.DOMove(posToMove, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad);
-		_t++;
+		cleaningItems[currentCleaningItemIndex].transform.DOMove(posToMove, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad);
+		delay++;
 
 		startingPos = soapSpots[1].position; topPos = startingPos; topPos.y += 2.5f;soapSpots[1].position = topPos;
-		soapSpots[1].DOMove(startingPos, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad).OnStart(() =>
+		soapSpots[1].DOMove(startingPos, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad).OnStart(() =>
 		{
 			soapSpots[1].gameObject.SetActive(true);
 			SoundController.SharedController().PlayFX(SoundController.SharedController().DrippingDropSound);
 		});
-		_t++;
+		delay++;
 
-		cleaningItems[currentCleaningItemIndex].transform.DOMove(cleaningItemStartingPos, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad);
-		cleaningItems[currentCleaningItemIndex].transform.DORotate(Vector3.zero, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad).OnComplete(() =>
+		cleaningItems[currentCleaningItemIndex].transform.DOMove(cleaningItemStartingPos, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad);
+		cleaningItems[currentCleaningItemIndex].transform.DORotate(Vector3.zero, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad).OnComplete(() =>
 		{
 			shouldRubSoap = true;
 
@@ -263,47 +263,47 @@ public class WashingScene : MonoBehaviour
 	{
 		Vector3 cleaningItemStartingPos = cleaningItems[currentCleaningItemIndex].transform.position;
 
-		float _t = 0;
+		float delay = 0;
 
 		Vector3 posToMove = shampoSpots[0].position;posToMove.y += 2.5f;posToMove.x -= 1.2f;
 		cleaningItems[currentCleaningItemIndex].transform.DOMove(posToMove, 1.0f).SetEase(Ease.OutQuad);
 		cleaningItems[currentCleaningItemIndex].transform.DORotate(new Vector3(0, 0, 300), 1.0f).SetEase(Ease.OutQuad);
-		_t++;
+		delay++;
 
 		Vector3 startingPos = shampoSpots[0].position; Vector3 topPos = startingPos; topPos.y += 2.5f;shampoSpots[0].position = topPos;
-		shampoSpots[0].DOMove(startingPos, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad).OnStart(() =>
+		shampoSpots[0].DOMove(startingPos, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad).OnStart(() =>
 		{
 			shampoSpots[0].gameObject.SetActive(true);
 			SoundController.SharedController().PlayFX(SoundController.SharedController().DrippingDropSound);
 		});
-		_t++;
+		delay++;
 
 		posToMove = shampoSpots[2].position;posToMove.y += 2.5f;posToMove.x -= 1.2f;
-		cleaningItems[currentCleaningItemIndex].transform.DOMove(posToMove, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad);
-		_t++;
+		cleaningItems[currentCleaningItemIndex].transform.DOMove(posToMove, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad);
+		delay++;
 
 		startingPos = shampoSpots[2].position; topPos = startingPos; topPos.y += 2.5f; shampoSpots[2].position = topPos;
-		shampoSpots[2].DOMove(startingPos, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad).OnStart(() =>
+		shampoSpots[2].DOMove(startingPos, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad).OnStart(() =>
 		{
 			shampoSpots[2].gameObject.SetActive(true);
 			SoundController.SharedController().PlayFX(SoundController.SharedController().DrippingDropSound);
 		});
-		_t++;
+		delay++;
 
 		posToMove = shampoSpots[1].position;posToMove.y += 2.5f;posToMove.x -= 1.2f;
-		cleaningItems[currentCleaningItemIndex].transform.DOMove(posToMove, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad);
-		_t++;
+		cleaningItems[currentCleaningItemIndex].transform.DOMove(posToMove, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad);
+		delay++;
 
 		startingPos = shampoSpots[1].position; topPos = startingPos; topPos.y += 2.5f;shampoSpots[1].position = topPos;
-		shampoSpots[1].DOMove(startingPos, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad).OnStart(() =>
+		shampoSpots[1].DOMove(startingPos, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad).OnStart(() =>
 		{
 			shampoSpots[1].gameObject.SetActive(true);
 			SoundController.SharedController().PlayFX(SoundController.SharedController().DrippingDropSound);
 		});
-		_t++;
+		delay++;
 
-		cleaningItems[currentCleaningItemIndex].transform.DOMove(cleaningItemStartingPos, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad);
-		cleaningItems[currentCleaningItemIndex].transform.DORotate(Vector3.zero, 1.0f).SetDelay(_t).SetEase(Ease.OutQuad).OnComplete(() =>
+		cleaningItems[currentCleaningItemIndex].transform.DOMove(cleaningItemStartingPos, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad);
+		cleaningItems[currentCleaningItemIndex].transform.DORotate(Vector3.zero, 1.0f).SetDelay(delay).SetEase(Ease.OutQuad).OnComplete(() =>
 		{
 			shouldRubShampo = true;
 
@@ -472,7 +472,7 @@ public class WashingScene : MonoBehaviour
 	{
 		bool shouldShower = false;
 
-		float _t = 5;
+		float duration = 5;
 
 		if (shouldShowerAfterSoap)
 		{
@@ -480,8 +480,8 @@ public class WashingScene : MonoBehaviour
 
 			shouldShower = true;
 
-			soapOnFace.DOFade(0, _t).OnComplete(() => Destroy(soapOnFace.gameObject));
-			dirtOnFace.DOFade(0, _t).OnComplete(() => Destroy(dirtOnFace.gameObject));
+			soapOnFace.DOFade(0, duration).OnComplete(() => Destroy(soapOnFace.gameObject));
+			dirtOnFace.DOFade(0, duration).OnComplete(() => Destroy(dirtOnFace.gameObject));
 
 			DOTween.Kill("CleaningScale");
 			showerImage.transform.localScale = Vector3.one;
@@ -495,7 +495,7 @@ public class WashingScene : MonoBehaviour
 			DOTween.Kill("CleaningScale");
 			showerImage.transform.localScale = Vector3.one;
 
-			scrubOnFace.DOFade(0, _t).OnComplete(() => Destroy(scrubOnFace.gameObject));
+			scrubOnFace.DOFade(0, duration).OnComplete(() => Destroy(scrubOnFace.gameObject));
 		}
 		else if (!isShowering && !isCleaning)
 		{
@@ -513,7 +513,7 @@ public class WashingScene : MonoBehaviour
 			DOTween.Kill("CleaningScale");
 			showerImage.transform.localScale = Vector3.one;
 
-			shampoOnFace.DOFade(0, _t).OnComplete(() => Destroy(shampoOnFace.gameObject));
+			shampoOnFace.DOFade(0, duration).OnComplete(() => Destroy(shampoOnFace.gameObject));
 		}
 
 		if (shouldShower)
@@ -522,11 +522,11 @@ public class WashingScene : MonoBehaviour
 
 			isShowering = true;
 			showerPath.DORestart();
-			hairBubblesImage.DOFade(1, _t).SetEase(Ease.Linear);
+			hairBubblesImage.DOFade(1, duration).SetEase(Ease.Linear);
 			showerParticles.Play();
 			showerAudioSource.Play();
-			hairWetImage.DOFade(1, _t);
-			hairDryImage.DOFade(0, _t);
+			hairWetImage.DOFade(1, duration);
+			hairDryImage.DOFade(0, duration);
 		}
 	}
 
@@ -612,11 +612,11 @@ public class WashingScene : MonoBehaviour
 				cleaningItems[currentCleaningItemIndex].transform.DOScale(1.2f, 1.0f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InOutSine).SetId("CleaningScale").SetDelay(5.0f);
 				isCleaning = false;
 
-				foreach (Transform _t in pimpleSpots)
+				foreach (Transform pimpleSpot in pimpleSpots)
 				{
-					if (_t != null)
+					if (pimpleSpot != null)
 					{
-						_t.DOScale(0, 0.5f).SetDelay(0.75f);
+						pimpleSpot.DOScale(0, 0.5f).SetDelay(0.75f);
 					}
 				}
 			}
