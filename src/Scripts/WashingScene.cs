@@ -71,7 +71,7 @@ public class WashingScene : MonoBehaviour
 	private bool isEyesClosed;
 	bool isEyeOpened = true;
 
-	float timeToTakeActionOnEye = 3f;
+	float timeToTakeActionOnEye = EYE_OPENING_TIME;
 	float _t = 0f;
 	private const float EYE_OPENING_TIME = 3f;
 	private const float EYE_CLOSING_TIME = 0.5f;
