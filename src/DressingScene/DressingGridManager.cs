@@ -31,8 +31,8 @@ public class DressingGridManager : MonoBehaviour
 		public void OnClickSubGridButton (int index)
 		{
 				SoundController.SharedController ().PlayButtonSound ();
-				Sprite selectedSelite = DressingResourceManager.SharedInstance ().getCharacterSprite (selectedDressType, index);
-				character.ChangeCharacterSprite (selectedDressType, selectedSelite, false);
+				Sprite selectedSprite = DressingResourceManager.SharedInstance ().getCharacterSprite (selectedDressType, index);
+				character.ChangeCharacterSprite (selectedDressType, selectedSprite, false);
 		}
 
 		IEnumerator OnDressingCompleted ()
@@ -147,12 +147,12 @@ public class DressingGridManager : MonoBehaviour
 		void setSelectedSpritesOfMakeup ()
 		{
 				selectedDressType = DressingCharacter.DressType.HAIR;
-				Sprite selectedSelite = DressingResourceManager.SharedInstance ().getCharacterSprite (selectedDressType, GameController.SharedInstance ().SelectedHairIndex);
-				character.ChangeCharacterSprite (selectedDressType, selectedSelite, true);
+				Sprite selectedSprite = DressingResourceManager.SharedInstance ().getCharacterSprite (selectedDressType, GameController.SharedInstance ().SelectedHairIndex);
+				character.ChangeCharacterSprite (selectedDressType, selectedSprite, true);
 
 				selectedDressType = DressingCharacter.DressType.NECKLACE;
-				selectedSelite = DressingResourceManager.SharedInstance ().getCharacterSprite (selectedDressType, GameController.SharedInstance ().SelectedNecklaceIndex);
-				character.ChangeCharacterSprite (selectedDressType, selectedSelite, true);
+				selectedSprite = DressingResourceManager.SharedInstance ().getCharacterSprite (selectedDressType, GameController.SharedInstance ().SelectedNecklaceIndex);
+				character.ChangeCharacterSprite (selectedDressType, selectedSprite, true);
 		}
 
 		void showpopupsOfMainGrid ()

@@ -19,7 +19,7 @@ public class DressingResourceManager : MonoBehaviour
 	
 		public Sprite getCharacterSprite (DressingCharacter.DressType itemType, int spriteName)
 		{
-				string FolderName = getFolderNameForCharacterSpries (itemType);
+				string FolderName = getFolderNameForCharacterSprites (itemType);
 		
 				Sprite sprite = Resources.Load<Sprite> (FolderName + "/" + (spriteName + 1));
 				return sprite;
@@ -37,7 +37,7 @@ public class DressingResourceManager : MonoBehaviour
 				return subSprites;
 		}
 
-		string getFolderNameForCharacterSpries (DressingCharacter.DressType itemType)
+		string getFolderNameForCharacterSprites (DressingCharacter.DressType itemType)
 		{
 				string FolderName = "DressingScene/";
 				switch (itemType) {

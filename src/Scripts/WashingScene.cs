@@ -51,7 +51,7 @@ public class WashingScene : MonoBehaviour
 	public DOTweenPath towelPath;
 
 	private int currentCleaningItemIndex;
-	private int totalPimplesRomoved;
+	private int totalPimplesRemoved;
 
 	private Vector3 startingPositionOfPimpleRemover;
 
@@ -343,8 +343,8 @@ public class WashingScene : MonoBehaviour
 
 		Vector3 posToMove = firstPimpleSpot.position;posToMove.x += 2;
 		cleaningItems[currentCleaningItemIndex].transform.DOMove(posToMove, 1.0f).SetEase(Ease.OutQuad);
-		Vector3 animasionHandStartingPos = firstPimpleSpot.position;animasionHandStartingPos.x += 0.5f;animasionHandStartingPos.y -= 0.6f;
-		handImage.transform.position = animasionHandStartingPos;
+		Vector3 animationHandStartingPos = firstPimpleSpot.position;animationHandStartingPos.x += 0.5f;animationHandStartingPos.y -= 0.6f;
+		handImage.transform.position = animationHandStartingPos;
 
 		handImage.transform.DOScale(1.2f, 0.5f).OnStart(() =>
 		{
@@ -587,9 +587,9 @@ public class WashingScene : MonoBehaviour
 			});
 			t.DOScale(0, 0.5f).SetDelay(0.75f);
 
-			totalPimplesRomoved++;
+			totalPimplesRemoved++;
 
-			if (totalPimplesRomoved >= 6)
+			if (totalPimplesRemoved >= 6)
 			{
 				cleaningItems[currentCleaningItemIndex].transform.DOMove(startingPositionOfPimpleRemover, 1).SetEase(Ease.OutQuad).SetDelay(2).OnStart(() =>
 				{

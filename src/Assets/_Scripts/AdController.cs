@@ -11,9 +11,9 @@ public class AdController : MonoBehaviour
 {
     // constants
     private const string Admob_iOS_Banner_ID = "YOUR_ADMOB_IOS_BANNER_ID";
-    private const string Admob_iOS_Interestitial_ID = "YOUR_ADMOB_IOS_INTERSTITIAL_ID";
+    private const string Admob_iOS_Interstitial_ID = "YOUR_ADMOB_IOS_INTERSTITIAL_ID";
     private const string Admob_Android_Banner_ID = "YOUR_ADMOB_ANDROID_BANNER_ID";
-    private const string Admob_Android_Interestitial_ID = "YOUR_ADMOB_ANDROID_INTERSTITIAL_ID";
+    private const string Admob_Android_Interstitial_ID = "YOUR_ADMOB_ANDROID_INTERSTITIAL_ID";
 
     private const string Unity_Ads_iOS_GAME_ID = "YOUR_UNITY_ADS_IOS_GAME_ID";
     private const string Unity_Ads_Android_GAME_ID = "YOUR_UNITY_ADS_ANDROID_GAME_ID";
@@ -372,11 +372,11 @@ public class AdController : MonoBehaviour
 
         if (Application.platform == RuntimePlatform.Android)
         {
-            adId = Admob_Android_Interestitial_ID;
+            adId = Admob_Android_Interstitial_ID;
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            adId = Admob_iOS_Interestitial_ID;
+            adId = Admob_iOS_Interstitial_ID;
         }
 
         admobInterstitialAd = new InterstitialAd(adId);
