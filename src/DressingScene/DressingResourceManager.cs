@@ -17,11 +17,11 @@ public class DressingResourceManager : MonoBehaviour
 				return resourceManager;
 		}
 	
-		public Sprite getCharacterSprite (DressingCharacter.DressType itemType, int spriteName)
+		public Sprite getCharacterSprite (DressingCharacter.DressType itemType, int index)
 		{
 				string FolderName = getFolderNameForCharacterSprites (itemType);
 		
-				Sprite sprite = Resources.Load<Sprite> (FolderName + "/" + (spriteName + 1));
+				Sprite sprite = Resources.Load<Sprite> (FolderName + "/" + (index + 1));
 				return sprite;
 		}
 	

@@ -13,10 +13,10 @@ public class MakeupResourceManager : MonoBehaviour
 		return resourceManager;
 	}
 
-	public Sprite getCharacterSprite (MakeupCharacter.MakeupType itemType,int spriteName)
+	public Sprite getCharacterSprite (MakeupCharacter.MakeupType itemType,int index)
 	{
-		string folderName = getFolderName (itemType)+"/"+(spriteName+1);	
-		Sprite sprite = Resources.Load<Sprite> (folderName);
+		string spritePath = getFolderName (itemType)+"/"+(index+1);	
+		Sprite sprite = Resources.Load<Sprite> (spritePath);
 		return sprite;
 	}
 
