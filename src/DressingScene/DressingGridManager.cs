@@ -61,36 +61,36 @@ public class DressingGridManager : MonoBehaviour
 				}
 
 
-				SoundController pm_SoundController = SoundController.SharedController ();
+				SoundController soundController = SoundController.SharedController ();
 		
 				switch (t.name) {
 				case "BagButton":
 						selectedDressType = DressingCharacter.DressType.BAG;
-						pm_SoundController.PlayFX (pm_SoundController.BeautifulBags);
+						soundController.PlayFX (soundController.BeautifulBags);
 						break;
 				case "HairButton":
 						selectedDressType = DressingCharacter.DressType.HAIR;
-						pm_SoundController.PlayFX (pm_SoundController.HowMyHairLooking);
+						soundController.PlayFX (soundController.HowMyHairLooking);
 						break;
 				case "CrownButton":
 						selectedDressType = DressingCharacter.DressType.CROWN;
-						pm_SoundController.PlayFX (pm_SoundController.IWantToWearACrown);
+						soundController.PlayFX (soundController.IWantToWearACrown);
 						break;
 				case "DressButton":
 						selectedDressType = DressingCharacter.DressType.DRESS;
-						pm_SoundController.PlayFX (pm_SoundController.ChooseADress);
+						soundController.PlayFX (soundController.ChooseADress);
 						break;
 				case "ShoesButton":
 						selectedDressType = DressingCharacter.DressType.SHOES;
-						pm_SoundController.PlayFX (pm_SoundController.IWantToWearNiceShoes);
+						soundController.PlayFX (soundController.IWantToWearNiceShoes);
 						break;
 				case "NecklaceButton":
 						selectedDressType = DressingCharacter.DressType.NECKLACE;
-						pm_SoundController.PlayFX (pm_SoundController.MyJewlery);
+						soundController.PlayFX (soundController.MyJewlery);
 						break;
 				case "MaskButton":
 						selectedDressType = DressingCharacter.DressType.MASK;
-						pm_SoundController.PlayFX (pm_SoundController.ILikeToWearAMask);
+						soundController.PlayFX (soundController.ILikeToWearAMask);
 						break;
 				default:
 						break;

@@ -20,8 +20,8 @@ public class DressingScene : MonoBehaviour
 
 		public void Show ()
 		{
-				SoundController pm_SoundController = SoundController.SharedController ();
-				pm_SoundController.PlayBackgroundMusic (pm_SoundController.DressingBgMusic);
+				SoundController soundController = SoundController.SharedController ();
+				soundController.PlayBackgroundMusic (soundController.DressingBgMusic);
 		
 				transform.SetAsFirstSibling ();
 				gameObject.SetActive (true);
@@ -65,16 +65,16 @@ public class DressingScene : MonoBehaviour
 		{
 				AdController.SharedInstance ().HideAdmobBanner ();
 
-				SoundController pm_SoundController = SoundController.SharedController ();
-				pm_SoundController.PlayFX (pm_SoundController.CaptureSound);
+				SoundController soundController = SoundController.SharedController ();
+				soundController.PlayFX (soundController.CaptureSound);
 
 				GameController.SharedInstance ().snapShot.CaptureAndSaveToAlbum ();
 		}
 
 		public void OnClickNextScene ()
 		{
-				SoundController pm_SoundController = SoundController.SharedController ();
-				pm_SoundController.PlayFX (pm_SoundController.WhooshSound);
+				SoundController soundController = SoundController.SharedController ();
+				soundController.PlayFX (soundController.WhooshSound);
 		
 				nextSceneButton.gameObject.SetActive (false);
 				GetComponent<DressingGridManager> ().HideSubGrid ();
