@@ -70,8 +70,8 @@ public class GameController : MonoBehaviour
 
 		public MainMenuScene InstantiateMainMenuScene ()
 		{
-				MainMenuScene pm_mainMenuSceneReference = Resources.Load<GameObject> ("Scenes/MainMenuScene").GetComponent<MainMenuScene> ();
-				MainMenuScene instantiatedMenu = Instantiate (pm_mainMenuSceneReference, Vector3.zero, Quaternion.identity) as MainMenuScene;
+				MainMenuScene mainMenuSceneReference = Resources.Load<GameObject> ("Scenes/MainMenuScene").GetComponent<MainMenuScene> ();
+				MainMenuScene instantiatedMenu = Instantiate (mainMenuSceneReference, Vector3.zero, Quaternion.identity) as MainMenuScene;
 				instantiatedMenu.transform.GetChild (0).GetComponent<Canvas> ().worldCamera = Camera.main;
 
 				return instantiatedMenu;
@@ -79,34 +79,34 @@ public class GameController : MonoBehaviour
 
 		public CharacterSelectionScene InstantiateCharacterSelectionScene ()
 		{
-				CharacterSelectionScene pm_characterSelectionSceneReference = Resources.Load<GameObject> ("Scenes/CharacterSelectionScene").GetComponent<CharacterSelectionScene> ();
-				CharacterSelectionScene instantiatedMenu = Instantiate (pm_characterSelectionSceneReference, Vector3.zero, Quaternion.identity) as CharacterSelectionScene;
-				instantiatedMenu.transform.GetChild (0).GetComponent<Canvas> ().worldCamera = Camera.main;
-				return instantiatedMenu;
+				CharacterSelectionScene characterSelectionSceneReference = Resources.Load<GameObject> ("Scenes/CharacterSelectionScene").GetComponent<CharacterSelectionScene> ();
+				CharacterSelectionScene instantiatedScene = Instantiate (characterSelectionSceneReference, Vector3.zero, Quaternion.identity) as CharacterSelectionScene;
+				instantiatedScene.transform.GetChild (0).GetComponent<Canvas> ().worldCamera = Camera.main;
+				return instantiatedScene;
 		}
 
 		public WashingScene InstantiateWashingScene ()
 		{
-				WashingScene pm_washingSceneReference = Resources.Load<GameObject> ("Scenes/WashingScene").GetComponent<WashingScene> ();
-				WashingScene instantiatedMenu = Instantiate (pm_washingSceneReference, Vector3.zero, Quaternion.identity) as WashingScene;
-				instantiatedMenu.transform.GetChild (0).GetComponent<Canvas> ().worldCamera = Camera.main;
-				return instantiatedMenu;
+				WashingScene washingSceneReference = Resources.Load<GameObject> ("Scenes/WashingScene").GetComponent<WashingScene> ();
+				WashingScene instantiatedScene = Instantiate (washingSceneReference, Vector3.zero, Quaternion.identity) as WashingScene;
+				instantiatedScene.transform.GetChild (0).GetComponent<Canvas> ().worldCamera = Camera.main;
+				return instantiatedScene;
 		}
 
 		public MakeupScene InstantiateMakeupScene ()
 		{
-				MakeupScene pm_makeupSceneReference = Resources.Load<GameObject> ("Scenes/MakeupScene").GetComponent<MakeupScene> ();
-				MakeupScene instantiatedMenu = Instantiate (pm_makeupSceneReference, Vector3.zero, Quaternion.identity) as MakeupScene;
-				instantiatedMenu.transform.GetChild (0).GetComponent<Canvas> ().worldCamera = Camera.main;
-				return instantiatedMenu;
+				MakeupScene makeupSceneReference = Resources.Load<GameObject> ("Scenes/MakeupScene").GetComponent<MakeupScene> ();
+				MakeupScene instantiatedScene = Instantiate (makeupSceneReference, Vector3.zero, Quaternion.identity) as MakeupScene;
+				instantiatedScene.transform.GetChild (0).GetComponent<Canvas> ().worldCamera = Camera.main;
+				return instantiatedScene;
 		}
 
 		public DressingScene InstantiateDressingScene ()
 		{
-				DressingScene pm_dressingSceneReference = Resources.Load<GameObject> ("Scenes/DressingScene").GetComponent<DressingScene> ();
-				DressingScene instantiatedMenu = Instantiate (pm_dressingSceneReference, Vector3.zero, Quaternion.identity) as DressingScene;
-				instantiatedMenu.transform.GetChild (0).GetComponent<Canvas> ().worldCamera = Camera.main;
-				return instantiatedMenu;
+				DressingScene dressingSceneReference = Resources.Load<GameObject> ("Scenes/DressingScene").GetComponent<DressingScene> ();
+				DressingScene instantiatedScene = Instantiate (dressingSceneReference, Vector3.zero, Quaternion.identity) as DressingScene;
+				instantiatedScene.transform.GetChild (0).GetComponent<Canvas> ().worldCamera = Camera.main;
+				return instantiatedScene;
 		}
 
 		public void DestroyMe (GameObject go)
