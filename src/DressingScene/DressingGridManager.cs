@@ -125,9 +125,9 @@ public class DressingGridManager : MonoBehaviour
 						subGridButton.transform.SetParent (subGridContentTransform);
 						subGridButton.transform.localScale = Vector3.one;
 						subGridButton.GetComponent<Image> ().sprite = sp;
-						int dummy = index;
+						int buttonIndex = index;
 						subGridButton.GetComponent<Button> ().onClick.AddListener (() => {
-								OnClickSubGridButton (dummy);
+								OnClickSubGridButton (buttonIndex);
 						});
 						index++;
 				}

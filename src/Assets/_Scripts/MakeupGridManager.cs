@@ -142,14 +142,14 @@ public class MakeupGridManager : MonoBehaviour {
 
 		int count = 0;
 		foreach (Sprite s in subGridSprites) {
-			GameObject subSubGrid = Instantiate (SubGridButtonPrefab, Vector3.zero, Quaternion.identity)as GameObject;
-			subSubGrid.transform.SetParent (subGridContentTransform);
-			subSubGrid.transform.localScale = Vector3.one;
+			GameObject subGridButton = Instantiate (SubGridButtonPrefab, Vector3.zero, Quaternion.identity)as GameObject;
+			subGridButton.transform.SetParent (subGridContentTransform);
+			subGridButton.transform.localScale = Vector3.one;
 
-			subSubGrid.GetComponent <Image> ().sprite = s;
-			int dummy = count;
-			subSubGrid.GetComponent <Button> ().onClick.AddListener (() => {
-				OnClickSubGridButton (dummy);
+			subGridButton.GetComponent <Image> ().sprite = s;
+			int buttonIndex = count;
+			subGridButton.GetComponent <Button> ().onClick.AddListener (() => {
+				OnClickSubGridButton (buttonIndex);
 			}
 			);
 			count++;
